@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 // The engine is static: one test at a time.
@@ -9,9 +10,9 @@ using Xunit;
 static class Host
 {
     // A fresh scene with the main camera and the role, its scripts started.
-    public static GameObject Scene(float roleX = -2)
+    public static GameObject Scene(float roleX = -2, string name = "test")
     {
-        SceneManager.LoadScene("test");
+        SceneManager.LoadScene(name);
         PlayerController._end = false;
         var camera = new GameObject("Main Camera");
         camera.AddComponent<Camera>();
@@ -25,6 +26,25 @@ static class Host
         Engine.Tick(0);
         return role;
     }
+
+    // The Canvas with its children and DialogUI, started.
+    public static DialogUI Ui()
+    {
+        var canvas = new GameObject("Canvas");
+        foreach (string child in new[] { "wait_deve", "language", "story", "long_press", "name", "say" })
+        {
+            var o = new GameObject(child);
+            o.transform.SetParent(canvas.transform, false);
+            o.AddComponent<Text>();
+        }
+        canvas.transform.Find("wait_deve").gameObject.SetActive(false);
+        var ui = canvas.AddComponent<DialogUI>();
+        Engine.Tick(0);
+        return ui;
+    }
+
+    // What a shown child of the Canvas says; null when it is hidden.
+    public static string Shown(string child) => GameObject.Find(child)?.GetComponent<Text>().text;
 
     // A unit under the parent "units", at the role's height.
     public static u_move Unit(string name, string tag, float x, float unitsX = 0)

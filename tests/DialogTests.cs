@@ -1,0 +1,117 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// Jobs 1, 2, 3 and 5: walk, talk to a passerby, language, menu buttons.
+public class DialogTests
+{
+    [Fact]
+    public void HoldingTheButtonWalksAndTheBackgroundScrollsToItsLimit()
+    {
+        var role = Host.Scene();
+        var layer = new GameObject("layer").AddComponent<s_move>();
+        layer.layer = 1;
+        layer.transform.position = new Vector3(-6.3f, 0, 0);
+        var ui = Host.Ui();
+        var triggers = role.GetComponent<Animator>().triggers;
+        ui.long_up();
+        ui.long_down();
+        Assert.Equal("Turn_r", triggers.Last());
+        role.SendMessage("_state2", 2);
+        ui.long_down();
+        Assert.Equal(2, PlayerController.state);
+        Assert.Equal(0.45f, GameObject.Find("Main Camera").GetComponent<AudioSource>().volume);
+        Assert.Equal(1, role.GetComponent<AudioSource>().volume);
+        Host.Frames(10);
+        Assert.Equal(-6.345f, layer.transform.position.x, 3);
+        Host.Frames(30);
+        Assert.InRange(layer.transform.position.x, -6.41f, -6.4f);
+        ui.long_up();
+        Assert.Equal("Turn", triggers.Last());
+        PlayerController._end = true;
+        ui.long_up();
+        role.SendMessage("_state1", 1);
+        ui.long_down();
+        Assert.Equal(2, triggers.Count);
+    }
+
+    [Fact]
+    public void APasserbyTalksARowAClickAndTheNextTalkStartsASecondLater()
+    {
+        var role = Host.Scene();
+        var ui = Host.Ui();
+        var triggers = role.GetComponent<Animator>().triggers;
+        var camera = GameObject.Find("Main Camera");
+        role.SendMessage("_state2", 2);
+        var oldMan = Host.Unit("old man", "passerby", -2);
+        oldMan.unit_ID = 3;
+        oldMan.m_speed = -1;
+        Host.Frames(1);
+        Assert.Equal("say", triggers.Last());
+        role.SendMessage("_state3", 3);
+        Host.Frames(1);
+        Assert.Null(Host.Shown("long_press"));
+        Assert.Equal("老人", Host.Shown("name"));
+        Assert.Equal("年轻人，你要去哪里？", Host.Shown("say"));
+        Assert.Equal(-2.2f, camera.transform.position.x);
+        Assert.Equal(2, camera.GetComponent<Camera>().orthographicSize);
+        Assert.Equal("", Host.Shown("language"));
+        Engine.Tick(0.1f, true);
+        Assert.Equal("前面的路还很长。", Host.Shown("say"));
+        Engine.Tick(0.1f, true);
+        Engine.Tick(0.1f, true);
+        Assert.Equal("慢慢走吧。", Host.Shown("say"));
+        Assert.Equal("say_w", triggers.Last());
+        role.SendMessage("_state2", 2);
+        Host.Frames(11);
+        Assert.Null(Host.Shown("name"));
+        Assert.Equal(0, camera.transform.position.x);
+        Assert.Equal(3.6f, camera.GetComponent<Camera>().orthographicSize);
+        Host.Unit("passerby", "passerby", -2).unit_ID = 1;
+        Host.Frames(1);
+        role.SendMessage("_state3", 3);
+        Host.Frames(1);
+        Assert.Equal("你好，今天天气真好。", Host.Shown("say"));
+    }
+
+    [Fact]
+    public void TheToggleChoosesTheLanguageAndLevel0StartsInChinese()
+    {
+        var role = Host.Scene(name: "level0");
+        var ui = Host.Ui();
+        Assert.Equal("", Host.Shown("story"));
+        role.SendMessage("_state2", 2);
+        Host.Unit("passerby", "passerby", -2).unit_ID = 1;
+        Host.Frames(1);
+        Assert.Null(Host.Shown("language"));
+        Assert.Null(Host.Shown("story"));
+        role.SendMessage("_state3", 3);
+        ui.CheckToggleIsTrue(false);
+        Host.Frames(1);
+        Assert.Equal("Passerby", Host.Shown("name"));
+        Assert.Equal("Hello! Nice weather today.", Host.Shown("say"));
+        ui.CheckToggleIsTrue(true);
+        Host.Frames(1);
+        Assert.Equal("路人", Host.Shown("name"));
+        ui.CheckToggleIsTrue(false);
+        Host.Scene(name: "level0");
+        Host.Ui();
+        Assert.Equal(1, PlayerPrefs.GetInt("语言", 0));
+    }
+
+    [Fact]
+    public void MenuButtonsLoadASceneAndShowComingSoonForASecondAndAHalf()
+    {
+        Host.Scene();
+        var ui = Host.Ui();
+        ui.ShowWaitMessage();
+        Assert.Equal("", Host.Shown("wait_deve"));
+        Host.Frames(14);
+        Assert.Equal("", Host.Shown("wait_deve"));
+        Host.Frames(2);
+        Assert.Null(Host.Shown("wait_deve"));
+        ui.to_scene("level3");
+        Assert.Equal("level3", SceneManager.GetActiveScene().name);
+    }
+}
