@@ -13,6 +13,7 @@ public class DialogTests
         var layer = new GameObject("layer").AddComponent<s_move>();
         layer.layer = 1;
         layer.transform.position = new Vector3(-6.3f, 0, 0);
+        var unit = Level.Unit("unit", "passerby", 3).transform;
         var ui = Host.Ui();
         var triggers = role.GetComponent<Animator>().triggers;
         ui.long_up();
@@ -27,6 +28,7 @@ public class DialogTests
         Assert.Equal(-6.345f, layer.transform.position.x, 3);
         Host.Frames(30);
         Assert.InRange(layer.transform.position.x, -6.41f, -6.4f);
+        Assert.Equal(-1, unit.position.x, 3);
         ui.long_up();
         Assert.Equal("Turn", triggers.Last());
         PlayerController._end = true;
@@ -44,9 +46,8 @@ public class DialogTests
         var triggers = role.GetComponent<Animator>().triggers;
         var camera = GameObject.Find("Main Camera");
         role.SendMessage("_state2", 2);
-        var oldMan = Host.Unit("old man", "passerby", -2);
+        var oldMan = Level.Unit("old man", "passerby", -2);
         oldMan.unit_ID = 3;
-        oldMan.m_speed = -1;
         Host.Frames(1);
         Assert.Equal("say", triggers.Last());
         role.SendMessage("_state3", 3);
@@ -63,12 +64,13 @@ public class DialogTests
         Engine.Tick(0.1f, true);
         Assert.Equal("慢慢走吧。", Host.Shown("say"));
         Assert.Equal("say_w", triggers.Last());
+        Assert.Equal(-2.1f, oldMan.transform.position.x, 3);
         role.SendMessage("_state2", 2);
         Host.Frames(11);
         Assert.Null(Host.Shown("name"));
         Assert.Equal(0, camera.transform.position.x);
         Assert.Equal(3.6f, camera.GetComponent<Camera>().orthographicSize);
-        Host.Unit("passerby", "passerby", -2).unit_ID = 1;
+        Level.Unit("passerby", "passerby", -2).unit_ID = 1;
         Host.Frames(1);
         role.SendMessage("_state3", 3);
         Host.Frames(1);
@@ -82,7 +84,7 @@ public class DialogTests
         var ui = Host.Ui();
         Assert.Equal("", Host.Shown("story"));
         role.SendMessage("_state2", 2);
-        Host.Unit("passerby", "passerby", -2).unit_ID = 1;
+        Level.Unit("passerby", "passerby", -2).unit_ID = 1;
         Host.Frames(1);
         Assert.Null(Host.Shown("language"));
         Assert.Null(Host.Shown("story"));

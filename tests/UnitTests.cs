@@ -9,7 +9,7 @@ public class UnitTests
     public void NextUnitWalksTheRoleOutToTheNextScene()
     {
         var role = Host.Scene();
-        Host.Unit("next", "next", -1.8f);
+        Level.Unit("next", "next", -1.8f);
         role.SendMessage("_state2", 2);
         Host.Frames(1);
         Assert.True(PlayerController._end);
@@ -36,8 +36,8 @@ public class UnitTests
     public void ContactOutsideState2StartsNothing()
     {
         var role = Host.Scene();
-        Host.Unit("passerby", "passerby", -2);
-        Host.Unit("next", "next", -2);
+        Level.Unit("passerby", "passerby", -2);
+        Level.Unit("next", "next", -2);
         role.SendMessage("_state1", 1);
         Host.Frames(1);
         Assert.Empty(role.GetComponent<Animator>().triggers);
@@ -48,13 +48,7 @@ public class UnitTests
     {
         foreach (string path in prefabs)
         {
-            var prefab = new GameObject(path.Substring("Frefab/".Length));
-            var drift = prefab.AddComponent<su_move>();
-            drift.su_speed = -1;
-            drift.SpawnX = 12;
-            drift.mix_y = 1;
-            drift.max_y = 3;
-            Engine.AddAsset(path, prefab);
+            Level.Prefab(path);
         }
         var spawner = new GameObject("spawner").AddComponent<unit_produce>();
         spawner._unit = set;
@@ -100,9 +94,10 @@ public class UnitTests
     public void UnitsLeaveOutsideTheirBandAndByDel1()
     {
         var role = Host.Scene();
-        Host.Unit("far", "passerby", 59.9f, 100).m_speed = 1;
-        Host.Unit("behind", "passerby", -115.5f, 100);
-        Host.Unit("gone", "passerby", 0, 100);
+        Level.Unit("far", "passerby", 59.9f).m_speed = 1;
+        Level.Unit("behind", "passerby", -115.5f);
+        Level.Unit("gone", "passerby", 0);
+        GameObject.Find("units").transform.position = new Vector3(100, 0, 0);
         role.SendMessage("_state2", 2);
         Host.Frames(1);
         Assert.NotNull(GameObject.Find("far"));
@@ -118,7 +113,7 @@ public class UnitTests
     public void Del0KeepsTheUnit()
     {
         Host.Scene();
-        Host.Unit("kept", "passerby", 0).gameObject.SendMessage("_del", 0);
+        Level.Unit("kept", "passerby", 0).gameObject.SendMessage("_del", 0);
         Host.Frames(1);
         Assert.NotNull(GameObject.Find("kept"));
     }
