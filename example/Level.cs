@@ -57,6 +57,9 @@ public static class Level
         return role;
     }
 
+    // What a shown child of the Canvas says; null when it is hidden.
+    public static string Shown(string child) => GameObject.Find(child)?.GetComponent<Text>().text;
+
     // A blank placeholder for a scenery prefab.
     public static void Prefab(string path)
     {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 
 // The host's part that Unity's player does: builds the levels, plays the role's animator controller,
 // feeds the presses and clicks read from standard input, one command a line, and prints the screen.
@@ -77,11 +76,9 @@ static class Program
                 + " size=" + camera.GetComponent<Camera>().orthographicSize + " shown=" + string.Join(",", shown);
             if (GameObject.Find("say") != null)
             {
-                line += " | " + Shown("name") + ": " + Shown("say");
+                line += " | " + Level.Shown("name") + ": " + Level.Shown("say");
             }
         }
         System.Console.WriteLine(line);
     }
-
-    static string Shown(string child) => GameObject.Find(child).GetComponent<Text>().text;
 }

@@ -52,29 +52,29 @@ public class DialogTests
         Assert.Equal("say", triggers.Last());
         role.SendMessage("_state3", 3);
         Host.Frames(1);
-        Assert.Null(Host.Shown("long_press"));
-        Assert.Equal("老人", Host.Shown("name"));
-        Assert.Equal("年轻人，你要去哪里？", Host.Shown("say"));
+        Assert.Null(Level.Shown("long_press"));
+        Assert.Equal("老人", Level.Shown("name"));
+        Assert.Equal("年轻人，你要去哪里？", Level.Shown("say"));
         Assert.Equal(-2.2f, camera.transform.position.x);
         Assert.Equal(2, camera.GetComponent<Camera>().orthographicSize);
-        Assert.Equal("", Host.Shown("language"));
+        Assert.Equal("", Level.Shown("language"));
         Engine.Tick(0.1f, true);
-        Assert.Equal("前面的路还很长。", Host.Shown("say"));
+        Assert.Equal("前面的路还很长。", Level.Shown("say"));
         Engine.Tick(0.1f, true);
         Engine.Tick(0.1f, true);
-        Assert.Equal("慢慢走吧。", Host.Shown("say"));
+        Assert.Equal("慢慢走吧。", Level.Shown("say"));
         Assert.Equal("say_w", triggers.Last());
         Assert.Equal(-2.1f, oldMan.transform.position.x, 3);
         role.SendMessage("_state2", 2);
         Host.Frames(11);
-        Assert.Null(Host.Shown("name"));
+        Assert.Null(Level.Shown("name"));
         Assert.Equal(0, camera.transform.position.x);
         Assert.Equal(3.6f, camera.GetComponent<Camera>().orthographicSize);
         Level.Unit("passerby", "passerby", -2).unit_ID = 1;
         Host.Frames(1);
         role.SendMessage("_state3", 3);
         Host.Frames(1);
-        Assert.Equal("你好，今天天气真好。", Host.Shown("say"));
+        Assert.Equal("你好，今天天气真好。", Level.Shown("say"));
     }
 
     [Fact]
@@ -82,20 +82,20 @@ public class DialogTests
     {
         var role = Host.Scene(name: "level0");
         var ui = Host.Ui();
-        Assert.Equal("", Host.Shown("story"));
+        Assert.Equal("", Level.Shown("story"));
         role.SendMessage("_state2", 2);
         Level.Unit("passerby", "passerby", -2).unit_ID = 1;
         Host.Frames(1);
-        Assert.Null(Host.Shown("language"));
-        Assert.Null(Host.Shown("story"));
+        Assert.Null(Level.Shown("language"));
+        Assert.Null(Level.Shown("story"));
         role.SendMessage("_state3", 3);
         ui.CheckToggleIsTrue(false);
         Host.Frames(1);
-        Assert.Equal("Passerby", Host.Shown("name"));
-        Assert.Equal("Hello! Nice weather today.", Host.Shown("say"));
+        Assert.Equal("Passerby", Level.Shown("name"));
+        Assert.Equal("Hello! Nice weather today.", Level.Shown("say"));
         ui.CheckToggleIsTrue(true);
         Host.Frames(1);
-        Assert.Equal("路人", Host.Shown("name"));
+        Assert.Equal("路人", Level.Shown("name"));
         ui.CheckToggleIsTrue(false);
         Host.Scene(name: "level0");
         Host.Ui();
@@ -108,11 +108,11 @@ public class DialogTests
         Host.Scene();
         var ui = Host.Ui();
         ui.ShowWaitMessage();
-        Assert.Equal("", Host.Shown("wait_deve"));
+        Assert.Equal("", Level.Shown("wait_deve"));
         Host.Frames(14);
-        Assert.Equal("", Host.Shown("wait_deve"));
+        Assert.Equal("", Level.Shown("wait_deve"));
         Host.Frames(2);
-        Assert.Null(Host.Shown("wait_deve"));
+        Assert.Null(Level.Shown("wait_deve"));
         ui.to_scene("level3");
         Assert.Equal("level3", SceneManager.GetActiveScene().name);
     }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using Xunit;
 
 // The engine is static: one test at a time.
@@ -28,9 +27,6 @@ static class Host
         Engine.Tick(0);
         return ui;
     }
-
-    // What a shown child of the Canvas says; null when it is hidden.
-    public static string Shown(string child) => GameObject.Find(child)?.GetComponent<Text>().text;
 
     public static void Frames(int count, float deltaTime = 0.1f)
     {
