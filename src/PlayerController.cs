@@ -12,7 +12,7 @@ public class PlayerController : MonoBehaviour {
     public static Animator _animator;
     public string _scene;
 
-    AudioSource _mianc;
+    AudioSource _camera_audio;
     float role_speed=2.5f;
 
     private void Awake () {
@@ -21,7 +21,7 @@ public class PlayerController : MonoBehaviour {
 	
 	void Start () {
         _animator = transform.GetComponent<Animator>();
-        _mianc = GameObject.Find("Main Camera").GetComponent<AudioSource>();
+        _camera_audio = GameObject.Find("Main Camera").GetComponent<AudioSource>();
     }
 
    
@@ -60,19 +60,19 @@ public class PlayerController : MonoBehaviour {
     void _state1(int num)
     {
         state = num;
-        _mianc.volume = 1;
+        _camera_audio.volume = 1;
         GetComponent<AudioSource>().volume = 0;
     }
     void _state2(int num)
     {
         state = num;
-        _mianc.volume = 0.45f;
+        _camera_audio.volume = 0.45f;
         GetComponent<AudioSource>().volume = 1;
     }
     void _state3(int num)
     {
         state = num;
-        _mianc.volume = 0.78f;
+        _camera_audio.volume = 0.78f;
         GetComponent<AudioSource>().volume = 0;
     }
 }
