@@ -27,7 +27,7 @@ public class DialogUI : MonoBehaviour {
     }
 
     void Update () {
-        hide_b();
+        hide_buttons();
         press_display();
     }
 
@@ -125,16 +125,16 @@ public class DialogUI : MonoBehaviour {
     {
         ui_transform.Find("wait_deve").gameObject.SetActive(true);
         // Hides the message again after 1.5 seconds.
-        Invoke("aa", 1.5f);
+        Invoke("HideWaitMessage", 1.5f);
     }
 
-    void aa()
+    void HideWaitMessage()
     {
         ui_transform.Find("wait_deve").gameObject.SetActive(false);
     }
 
     //隐藏语言转换按钮与语言提示按钮
-    void hide_b()
+    void hide_buttons()
     {
         if (SceneManager.GetActiveScene().name == "level0" && PlayerController.state != 0)
         {
