@@ -10,7 +10,7 @@ public class DialogUI : MonoBehaviour {
     bool _continue = true;
     int press_num;
     int say_id;
-    string[][] Array;
+    string[][] table;
     string[] allitems;
 
     private void Awake()
@@ -39,37 +39,37 @@ public class DialogUI : MonoBehaviour {
         allitems = textAsset.text.Split('\r');
 
         //第一个中括号为行数，第二个中括号为空格数据量
-        Array = new string[allitems.Length][];
+        table = new string[allitems.Length][];
 
         for (int i = 0; i < allitems.Length; i++)
         {
-            Array[i] = allitems[i].Split(',');
+            table[i] = allitems[i].Split(',');
         }
     }
 
     string GetDataByIdAndName(int nId, string strName)
     {
         // Split always returns at least one element, so this check never returns early.
-        if (Array.Length <= 0)
+        if (table.Length <= 0)
         {
             return string.Empty;
         }
-        int nRow = Array.Length;
+        int nRow = table.Length;
         // Columns are counted from the header; a data row with fewer fields would throw on access.
-        int nColumn = Array[0].Length;
+        int nColumn = table[0].Length;
 
         // Row 0 is the header of column names. Data rows are matched as "\n" plus the id, so the
         // first data row, which has no leading '\n', never matches.
         for (int nR = 1; nR < nRow; nR++)
         {
             string nrID = string.Format("\n{0}", nId);
-            if (Array[nR][0] == nrID)
+            if (table[nR][0] == nrID)
             {
                 for (int nC = 0; nC < nColumn; nC++)
                 {
-                    if (Array[0][nC] == strName)
+                    if (table[0][nC] == strName)
                     {
-                        return Array[nR][nC];
+                        return table[nR][nC];
                     }
                 }
             }
