@@ -6,7 +6,7 @@ public class unit_produce : MonoBehaviour {
     float Spacetime;
     string _frefab;
     int frefab_num;
-    float now;
+    float next_time;
 
     void Start () {
         // _frefab plus a number from 1 to frefab_num names a prefab under Resources/Frefab; for
@@ -56,9 +56,9 @@ public class unit_produce : MonoBehaviour {
     
     void Update () {
 
-        // Checks only every fifth frame, so a spawn may come up to four frames late. now starts at
+        // Checks only every fifth frame, so a spawn may come up to four frames late. next_time starts at
         // 0, so the first check spawns at once.
-        if (Time.frameCount % 5 == 0 && Time.time > now)
+        if (Time.frameCount % 5 == 0 && Time.time > next_time)
         {
             // Spawns in all four states; any other state only pushes the timer back.
             switch (PlayerController.state)
@@ -80,7 +80,7 @@ public class unit_produce : MonoBehaviour {
             _time();
             // _time runs first so the new Spacetime is used; for unit 0, Spacetime is between 18
             // and 24, so the next spawn comes 18 to 24 seconds later.
-            now = Time.time + Spacetime;
+            next_time = Time.time + Spacetime;
         }
 
         
