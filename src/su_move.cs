@@ -12,9 +12,9 @@ public class su_move : MonoBehaviour {
 	void Update () {
         // World x is local x plus the parent x, which assumes the parent is neither scaled nor
         // rotated.
-        if (transform.localPosition.x + transform.parent.transform.position.x > _x1)
+        if (transform.localPosition.x + transform.parent.position.x > _x1)
         {
-            if(transform.localPosition.x + transform.parent.transform.position.x < _x2)
+            if(transform.localPosition.x + transform.parent.position.x < _x2)
             {
                 move();
             }

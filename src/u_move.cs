@@ -13,9 +13,9 @@ public class u_move : MonoBehaviour {
     void Update () {
         // Units are kept inside -15..160, a wider band than su_move uses, so units placed far to
         // the right wait there instead of being destroyed.
-        if (transform.localPosition.x + transform.parent.transform.position.x > _x1)
+        if (transform.localPosition.x + transform.parent.position.x > _x1)
         {
-            if (transform.localPosition.x + transform.parent.transform.position.x < _x2)
+            if (transform.localPosition.x + transform.parent.position.x < _x2)
             {
                 move();
             }
