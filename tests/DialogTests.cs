@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Jobs 1, 2, 3 and 5: walk, talk to a passerby, language, menu buttons.
+// Walk, talk to a passerby, language, menu buttons.
 public class DialogTests
 {
     [Fact]

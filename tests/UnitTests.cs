@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Jobs 4, 6 and 7: leave the level, scenery, units leave.
+// Leave the level, scenery, units leave.
 public class UnitTests
 {
     [Fact]
