@@ -56,8 +56,8 @@ public class unit_produce : MonoBehaviour {
     
     void Update () {
 
-        // Checks only every fifth frame, so a spawn may come up to four frames late. next_time starts at
-        // 0, so the first check spawns at once.
+        // Checks only every fifth frame, so a spawn may come up to four frames late. next_time
+        // starts at 0, so the first check spawns at once.
         if (Time.frameCount % 5 == 0 && Time.time > next_time)
         {
             // Spawns in all four states; any other state only pushes the timer back.
